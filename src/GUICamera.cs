@@ -30,8 +30,8 @@ public class GUICamera : MonoBehaviour
 	public StatusSwitch[] soundSwitch;
     public int[] taskIndext;
     public int maxTask;
-    public TaskItem[] taskItem;
-    public TaskItem[] newTaskItem;
+    public TaskItems[] taskItem;
+    public TaskItems[] newTaskItem;
     /// <summary>
     /// 是否是试玩
     /// </summary>

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// One goal slot: the text of its goal index, from Resources/Task.txt, and a done mark while
+/// isGameEnd.
+/// </summary>
+public class TaskItems : MonoBehaviour {
+
+    public UILabel taskText;
+    public GameObject doneObject;
+    public int indext;
+    public bool isGameEnd;
+
+    static string[] taskList;
+
+    void Update()
+    {
+        doneObject.SetActive(isGameEnd);
+    }
+
+    public void SetIndext(int Indext)
+    {
+        indext = Indext;
+        if (taskList == null)
+        {
+            taskList = ((TextAsset)Resources.Load("Task")).text.Split('\n');
+        }
+        taskText.text = Indext < taskList.Length ? taskList[Indext] : string.Empty;
+    }
+}
