@@ -291,9 +291,8 @@ public class GUICamera : MonoBehaviour
     {
         ZSound.zSound.PlaySound("Button", false, SourceType.Fx, "Sound/");
         panel_Task.SetActive(false);
-        // State 1 means the goals screen came from a finished run, so it leads on to the chest
-        // with chestIndext 1.
-        if (taskStateIndext == 1)
+        // A goals screen opened by a finished run leads on to the chest with chestIndext 1.
+        if (uiManager.isFromGame)
         {
             chestIndext = 1;
             panel_Chest.SetActive(true);

@@ -97,7 +97,7 @@ public class GameMain : MonoBehaviour {
 	void Start () {
 		playerStartPoint = transform.position;
 		//BG
-		ZSound.zSound.PlaySound("BGM", true, SourceType.Bg, "Sound/");
+		ZSound.zSound.PlaySound("bg", true, SourceType.Bg, "Sound/");
 		maxScore = PlayerPrefs.GetInt("maxScore");
 	}
 	

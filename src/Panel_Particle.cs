@@ -13,7 +13,7 @@ public class Panel_Particle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		CheckShow();
 	}
 
 	void CheckShow()
