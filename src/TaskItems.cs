@@ -8,7 +8,6 @@ public class TaskItems : MonoBehaviour {
 
     public UILabel taskText;
     public GameObject doneObject;
-    public int indext;
     public bool isGameEnd;
 
     static string[] taskList;
@@ -20,7 +19,6 @@ public class TaskItems : MonoBehaviour {
 
     public void SetIndext(int Indext)
     {
-        indext = Indext;
         if (taskList == null)
         {
             taskList = ((TextAsset)Resources.Load("Task")).text.Split('\n');

@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>One test for each job of the game, run on scene 0 as the program builds it.</summary>
 public class JobTests
 {
-    const string StartRun = "send GUICamera ButtonStartGame; wait 0.6";
-
     [Fact]
     public void StartButtonBeginsTheRunAndAgainStartsAnother()
     {
@@ -35,7 +33,7 @@ public class JobTests
     {
         GameMain main = Play.Start(PropType.Gold);
         Transform player = main.transform;
-        Play.Run(StartRun + "; wait 6");
+        Play.Run(Play.StartRun + "; wait 6");
         Assert.True(main.playerControl.startSpeed > 10);
         Assert.Equal((int)main.score + "", main.guiCamera.game_Score.text);
         Assert.InRange(main.score, player.position.z * 5 - 4, player.position.z * 5);
@@ -58,7 +56,7 @@ public class JobTests
         Play.Run("swipe left");
         Assert.Equal(new[] { Control_Direction.Left }, seen);
         Assert.Equal(1, control.toIndext);
-        Play.Run(StartRun + "; swipe right; swipe right; wait 1");
+        Play.Run(Play.StartRun + "; swipe right; swipe right; wait 1");
         Assert.Equal(2, control.toIndext);
         Assert.Equal(2.4f, main.transform.position.x);
         Assert.Equal(2.4f, control.ani.transform.Find("Bip01").position.x);
@@ -79,7 +77,7 @@ public class JobTests
         GameMain main = Play.Start();
         Play.Place(PropType.Gold, 10);
         Prop magnet = Play.Place(PropType.Magnet, 20);
-        Play.Run(StartRun + "; wait 1.1");
+        Play.Run(Play.StartRun + "; wait 1.1");
         Assert.Equal(1, main.addGold);
         Assert.Equal("1", main.guiCamera.game_Gold.text);
         Assert.True(main.addGoldShow.isPlaying);
@@ -95,7 +93,7 @@ public class JobTests
     {
         GameMain main = Play.Start();
         Play.Place(PropType.Car, 20);
-        Play.Run(StartRun + "; wait 2");
+        Play.Run(Play.StartRun + "; wait 2");
         Assert.Equal(4, GameMain.GameState);
         Assert.True(main.playerControl.isDie);
         Assert.True(main.playerControl.ani.IsPlaying("Die_2"));
@@ -108,7 +106,7 @@ public class JobTests
     {
         GameMain main = Play.Start(null, () => PlayerPrefs.SetInt("Gold", 50));
         Play.Place(PropType.Car, 20);
-        Play.Run(StartRun + "; wait 4");
+        Play.Run(Play.StartRun + "; wait 4");
         Assert.True(main.guiCamera.panelRelive.activeSelf);
         Assert.Equal("4", main.guiCamera.label_ReliefTime.text);
         Play.Run("send GUICamera ButtonReliveYes; wait 0.5");
@@ -130,7 +128,7 @@ public class JobTests
         UIManager ui = Play.Get<UIManager>();
         Assert.Equal("Spend at most 2000 gold in all", ui.taskItem[0].taskText.text);
         Play.Place(PropType.Car, 20);
-        Play.Run(StartRun + "; wait 2; send GUICamera ButtonReliveNo; wait 0.1");
+        Play.Run(Play.StartRun + "; wait 2; send GUICamera ButtonReliveNo; wait 0.1");
         Assert.True(ui.TaskPanel.activeSelf && !ui.TaskCloseButton.activeSelf);
         Assert.True(ui.taskItem[0].doneObject.activeSelf);
         Assert.False(ui.taskItem[1].doneObject.activeSelf);
@@ -221,7 +219,7 @@ public class JobTests
     public void PauseFreezesTimeAndMenuReloadsTheScene()
     {
         GameMain main = Play.Start();
-        Play.Run(StartRun + "; send GUICamera ButtonStop");
+        Play.Run(Play.StartRun + "; send GUICamera ButtonStop");
         Assert.Equal(0, Time.timeScale);
         Assert.True(main.guiCamera.panelStop.activeSelf);
         float z = main.transform.position.z;
@@ -260,7 +258,7 @@ public class JobTests
     public void FullAccelerateBarGivesATenSecondBoost()
     {
         GameMain main = Play.Start();
-        Play.Run(StartRun + "; wait 30; send GUICamera ButtonShowBar");
+        Play.Run(Play.StartRun + "; wait 30; send GUICamera ButtonShowBar");
         Assert.False(main.isAccelerate);
         Play.Run("wait 30.1");
         Assert.Equal(1, main.showBarValue);
@@ -364,8 +362,7 @@ public class JobTests
         create.StartCreate();
         create.UpdateShow();
         Assert.Equal("Task_Item_4", create.haveObjectList[4].name);
-        Assert.Equal(4, create.haveObjectList[4].GetComponent<TaskItems>().indext);
-        Assert.Equal("Collect 200 coins in one run", create.haveObjectList[3].GetComponent<TaskItems>().taskText.text);
+        Assert.Equal("Jump 20 times in one run", create.haveObjectList[4].GetComponent<TaskItems>().taskText.text);
 
         ZPanel_Prompt prompt = new GameObject("Prompt").AddComponent<ZPanel_Prompt>();
         List<int> results = new List<int>();

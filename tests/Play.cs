@@ -12,6 +12,8 @@ using Xunit;
 /// </summary>
 static class Play
 {
+    /// <summary>Presses the start button and waits until the run is on.</summary>
+    public const string StartRun = "send GUICamera ButtonStartGame; wait 0.6";
     public static StringWriter Log;
     static Floor[] prefabs;
 

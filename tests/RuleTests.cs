@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests
 {
-    const string StartRun = "send GUICamera ButtonStartGame; wait 0.6";
-
     [Fact]
     public void PayGoldTakesAShortfallFromRunGoldOrRefuses()
     {
@@ -125,7 +123,7 @@ public class RuleTests
         Play.Run("wait 0.1");
         Assert.Equal(new[] { 30f, 60f, 90f }, track.ConvertAll(floor => floor.transform.position.z));
         Floor first = track[0];
-        Play.Run(StartRun + "; wait 6.5");
+        Play.Run(Play.StartRun + "; wait 6.5");
         Assert.True(main.transform.position.z > 60);
         Assert.Equal(new[] { 60f, 90f, 120f }, track.ConvertAll(floor => floor.transform.position.z));
         Assert.Same(first, track[2]);
@@ -173,18 +171,18 @@ public class RuleTests
     public void BoardsChangeSpeedOrOfferTheBoostAtTheStart()
     {
         GameMain main = Play.Start(null, () => PlayerPrefs.SetInt("select_Skateboard", 4));
-        Play.Run(StartRun);
+        Play.Run(Play.StartRun);
         Assert.InRange(main.playerControl.startSpeed, 15, 15.1f);
         main = Play.Start(null, () => PlayerPrefs.SetInt("select_Skateboard", 3));
         Transform prompt = main.guiCamera.startAccelearteObject.transform;
         Assert.Equal(-50000, prompt.position.x);
-        Play.Run(StartRun);
+        Play.Run(Play.StartRun);
         Assert.Equal(new Vector3(0, -200, 0), prompt.position);
         Assert.InRange(main.playerControl.startSpeed, 10, 10.1f);
         Play.Run("wait 3");
         Assert.Equal(-50000, prompt.position.x);
         main = Play.Start(null, () => PlayerPrefs.SetInt("select_Skateboard", 7));
-        Play.Run(StartRun + "; send GUICamera ButtonStartAccelearte");
+        Play.Run(Play.StartRun + "; send GUICamera ButtonStartAccelearte");
         Assert.Equal(-50000, main.guiCamera.startAccelearteObject.transform.position.x);
         Assert.True(main.isAccelerate);
         Assert.Equal(Time.time + 10, main.accelerateTime, 3);
@@ -197,7 +195,7 @@ public class RuleTests
         Play.Place(PropType.Magnet, 10);
         Play.Place(PropType.Gold, 14);
         Play.Place(PropType.Accelerate, 20);
-        Play.Run(StartRun + "; wait 2.5");
+        Play.Run(Play.StartRun + "; wait 2.5");
         Assert.Equal(1, main.magnetAddGold);
         Assert.Equal(1, main.allMagnetAddGold);
         Assert.True(main.isAccelerate && main.particleAccelerate.isPlaying);
@@ -222,7 +220,7 @@ public class RuleTests
         GameMain main = Play.Start();
         Play.Place(PropType.Down, 20);
         Play.Place(PropType.Jump, 40);
-        Play.Run(StartRun + "; wait 1.4; swipe down; wait 1.8; swipe up; wait 1");
+        Play.Run(Play.StartRun + "; wait 1.4; swipe down; wait 1.8; swipe up; wait 1");
         Assert.True(main.transform.position.z > 42);
         Assert.Equal(1, GameMain.GameState);
         Play.Place(PropType.Down, main.transform.position.z + 5);
@@ -237,7 +235,7 @@ public class RuleTests
         GameMain main = Play.Start();
         Play.Place(PropType.Invincible, 10);
         Prop car = Play.Place(PropType.Car, 25);
-        Play.Run(StartRun + "; wait 1.2");
+        Play.Run(Play.StartRun + "; wait 1.2");
         Assert.True(main.isInvincible && main.invincible_Object.activeSelf);
         Play.Run("wait 1.1");
         Assert.Equal(1, GameMain.GameState);
@@ -259,7 +257,7 @@ public class RuleTests
         GameMain main = Play.Start();
         GUICamera gui = main.guiCamera;
         Play.Place(PropType.Car, 20);
-        Play.Run(StartRun + "; wait 3; send GUICamera ButtonStop");
+        Play.Run(Play.StartRun + "; wait 3; send GUICamera ButtonStop");
         Assert.False(gui.panelStop.activeSelf);
         Play.Run("send GUICamera ButtonReliveYes");
         Assert.True(gui.warningPanel.activeSelf);

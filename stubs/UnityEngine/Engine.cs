@@ -51,7 +51,6 @@ namespace UnityEngine
             Time.now = 0;
             Time.deltaTime = 0;
             Time.timeScale = 1;
-            Input.SetMouse(false, Input.mousePosition);
         }
 
         /// <summary>Loads a scene now, outside a frame.</summary>
