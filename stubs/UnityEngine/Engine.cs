@@ -188,9 +188,12 @@ namespace UnityEngine
             return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, arguments, null);
         }
 
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+
         static MethodInfo FindMethod(Type type, string methodName, bool hasValue)
         {
-            MethodInfo found = null;
+            MethodInfo found;
+            if (methods.TryGetValue((type, methodName, hasValue), out found)) return found;
             for (Type current = type; current != null && current != typeof(MonoBehaviour); current = current.BaseType)
             {
                 foreach (MethodInfo method in current.GetMethods(BindingFlags.Instance | BindingFlags.Public
@@ -201,6 +204,7 @@ namespace UnityEngine
                     if (found == null || (count == 1) == hasValue) found = method;
                 }
             }
+            methods[(type, methodName, hasValue)] = found;
             return found;
         }
 
