@@ -136,9 +136,9 @@ namespace UnityEngine
             isGrounded = bottom <= 0;
             if (isGrounded) position.y -= bottom;
             transform.position = position;
-            foreach (Collider other in Engine.FindAll<Collider>())
+            foreach (Collider other in Engine.Colliders())
             {
-                if (other.enabled && !other.isTrigger && other.gameObject != gameObject && Touches(other))
+                if (!other.isTrigger && other.gameObject != gameObject && Touches(other))
                 {
                     Engine.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = other }, true, false);
                 }

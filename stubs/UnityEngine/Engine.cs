@@ -276,10 +276,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The enabled colliders on active objects: the only ones physics counts.</summary>
+        internal static List<Collider> Colliders() { return FindAll<Collider>().FindAll(collider => collider.enabled); }
+
         // Trigger colliders that start to overlap another collider send OnTriggerEnter to both objects.
         static void Triggers()
         {
-            List<Collider> colliders = FindAll<Collider>().FindAll(collider => collider.enabled);
+            List<Collider> colliders = Colliders();
             HashSet<long> now = new HashSet<long>();
             for (int i = 0; i < colliders.Count; i++)
             {
