@@ -131,12 +131,12 @@ public class Panel_Chest : MonoBehaviour {
 				break;
 
 		}
-		//Gold
-		gameMain.ChangeGold(RewardValue);
 		ShowReward(RewardIndext);
-		// -1 marks a non-gold reward, so the text stays empty.
+		// -1 marks a non-gold reward, so neither the gold nor the text changes.
 		if(RewardValue != -1)
 		{
+			//Gold
+			gameMain.ChangeGold(RewardValue);
 			goldText.text = RewardValue+"";
 		}
 	}

@@ -25,7 +25,7 @@ public class ZMesh : MonoBehaviour {
 	}
 	
 	void Update () {
-        // With isEditorMode a new Mesh is built every frame so size and isReverse changes show up
+        // With isEditorMode the mesh is rebuilt every frame so size and isReverse changes show up
         // live.
         if (isEditorMode) {
             UpdateMesh();
@@ -45,8 +45,9 @@ public class ZMesh : MonoBehaviour {
             meshFilter = gameObject.AddComponent<MeshFilter>();
         }
         // Reading meshFilter.mesh gives a mesh owned by this filter, so the shared asset is not
-        // edited.
-        if (mesh == null && meshFilter.mesh != null) {
+        // edited. A filter without a mesh would make an empty one on that read, so sharedMesh is
+        // checked.
+        if (mesh == null && meshFilter.sharedMesh != null) {
             mesh = meshFilter.mesh;
         }
         if (mesh == null) {
@@ -94,8 +95,11 @@ public class ZMesh : MonoBehaviour {
     /// </summary>
     [ContextMenu("UpdateMesh")]
     void UpdateMesh() {
-        // A fresh Mesh is made on every update; the previous one is not destroyed here.
-        mesh = new Mesh();
+        // The mesh is made once and rebuilt in place on later updates.
+        if (mesh == null) {
+            mesh = new Mesh();
+        }
+        mesh.Clear();
 
         UpdateVertices();
         mesh.vertices = vertices;

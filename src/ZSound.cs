@@ -115,7 +115,7 @@ public class ZSound : MonoBehaviour {
     public AudioSource GetAudioSource() {
 
         for (int i = 0; i < haveSource.Count; i++) {
-            if (!haveSource[i].loop) {
+            if (!haveSource[i].loop && !haveSource[i].isPlaying) {
                 return haveSource[i];
             }
         }
@@ -151,18 +151,20 @@ public class ZSound : MonoBehaviour {
                 break;
         }
 
-        // Turning either channel off stops all sources, and turning it on resumes all looping
-        // ones, whatever the type.
-        switch (SourceState) {
-                //closed
-            case 0:
-                StopSound();
-                break;
+        // Turning the music off stops all sources, and turning it on resumes the looping ones;
+        // the effect switch mutes the effects played after it.
+        if (StateType == SourceType.Bg) {
+            switch (SourceState) {
+                    //closed
+                case 0:
+                    StopSound();
+                    break;
 
-                //open
-            case 1:
-                PlayeSound();
-                break;
+                    //open
+                case 1:
+                    PlayeSound();
+                    break;
+            }
         }
     }
 
@@ -199,9 +201,8 @@ public class ZSound : MonoBehaviour {
     /// 停止
     /// </summary>
     public void StopSound(string Name) {
-        // Assumes each pooled source has a clip; a source without one would throw here.
         for (int i = 0; i < haveSource.Count; i++) {
-            if (haveSource[i].clip.name == Name) {
+            if (haveSource[i].clip != null && haveSource[i].clip.name == Name) {
                 haveSource[i].Stop();
             }
         }
@@ -223,7 +224,7 @@ public class ZSound : MonoBehaviour {
     /// </summary>
     public void PlaySound(string Name) {
         for (int i = 0; i < haveSource.Count; i++) {
-            if (haveSource[i].clip.name == Name) {
+            if (haveSource[i].clip != null && haveSource[i].clip.name == Name) {
                 haveSource[i].Play();
             }
         }

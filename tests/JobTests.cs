@@ -352,10 +352,12 @@ public class JobTests
         Mesh quad = Play.Get<MeshFilter>().mesh;
         Assert.Equal(new Vector3(-0.6f, 0.6f, 0), quad.vertices[0]);
         Assert.Equal(new Vector2(0, 1), quad.uv[0]);
+        Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, quad.triangles);
         ZMesh zMesh = Play.Get<ZMesh>();
         zMesh.isReverse = zMesh.isEditorMode = true;
         Play.Run("wait 0.1");
-        Assert.Equal(new Vector2(1, 1), zMesh.meshFilter.mesh.uv[0]);
+        Assert.Same(quad, zMesh.meshFilter.mesh);
+        Assert.Equal(new Vector2(1, 1), quad.uv[0]);
 
         CreateItem create = Play.Get<UIManager>().TaskPanel.GetComponent<CreateItem>();
         create.max = 5;

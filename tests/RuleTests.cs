@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -154,17 +155,21 @@ public class RuleTests
         int clips = sound.haveClip.Count;
         Assert.Equal(0.3f, sound.PlaySound("prop", false, SourceType.Fx, "Sound/"), 3);
         Assert.Equal(0.3f, sound.PlaySound("prop", false, SourceType.Fx, "Sound/"), 3);
+        Assert.Equal(2, sound.haveSource.Count(source => source.isPlaying && source.clip.name == "prop"));
         Assert.Equal(clips + 1, sound.haveClip.Count);
         Assert.Equal(0, sound.PlaySound("missing", false, SourceType.Fx, "Sound/"));
         Assert.Equal(clips + 1, sound.haveClip.Count);
         Assert.True(sound.haveSource[0].loop && sound.haveSource[0].clip.name == "bg");
         sound.SetSourceState(SourceType.Fx, 0);
         Assert.Equal(0, sound.PlaySound("end", false, SourceType.Fx, "Sound/"));
-        Assert.False(Play.Playing("end") || Play.Playing("bg"));
+        Assert.True(Play.Playing("bg") && !Play.Playing("end"));
+        sound.SetSourceState(SourceType.Bg, 0);
+        sound.SetSourceState(SourceType.Fx, 1);
+        Assert.False(Play.Playing("bg"));
         Play.Run("send GUICamera ButtonMenu; wait 0.1");
         Assert.NotSame(sound, ZSound.zSound);
-        Assert.Equal(0, ZSound.zSound.GetSourceState(SourceType.Fx));
-        Assert.Equal(1, ZSound.zSound.GetSourceState(SourceType.Bg));
+        Assert.Equal(1, ZSound.zSound.GetSourceState(SourceType.Fx));
+        Assert.Equal(0, ZSound.zSound.GetSourceState(SourceType.Bg));
     }
 
     [Fact]

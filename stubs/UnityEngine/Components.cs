@@ -151,11 +151,20 @@ namespace UnityEngine
         public Vector3[] vertices;
         public Vector2[] uv;
         public int[] triangles;
+
+        public void Clear() { vertices = null; uv = null; triangles = null; }
     }
 
     public class MeshFilter : Component
     {
-        public Mesh mesh;
+        public Mesh sharedMesh;
+
+        /// <summary>As in Unity, reading mesh on a filter without one makes an empty mesh.</summary>
+        public Mesh mesh
+        {
+            get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; }
+            set { sharedMesh = value; }
+        }
     }
 
     public class MeshRenderer : Component { }
