@@ -58,7 +58,7 @@ public class GameMain : MonoBehaviour {
 	public int select_Skateboard;
 	//Pay
 	private int[] pay_Player = { 0, -9999887, -9999887, -9999887, -9999887, -9999887 };
-	private int[] pay_Skateborad = { 0, -9999887, -9999887, -9999887, -9999887, -9999887, -9999887, -9999887 };
+	private int[] pay_Skateboard = { 0, -9999887, -9999887, -9999887, -9999887, -9999887, -9999887, -9999887 };
 	//CharacetPanel
 	public CharacetPanelManager characetPanel;
 	public CharacetPanelManager skateboardPanel;
@@ -341,7 +341,7 @@ public class GameMain : MonoBehaviour {
 			}
 		}
 		//Panel:
-		SetSelect_Palyer(Indext);
+		SetSelect_Player(Indext);
 		characetPanel.usedIndex = Indext;
 		characetPanel.UpdateShow();
 	}
@@ -352,7 +352,7 @@ public class GameMain : MonoBehaviour {
 		ZGameClass.SetPlayer(Indext,"1");
 		playerChange.ChangeShowPlayer(Indext);
 		//Panel:
-		SetSelect_Palyer(Indext);
+		SetSelect_Player(Indext);
 	}
 	//Select Skateboard
 	public void SelectSkateboard(int Indext)
@@ -364,7 +364,7 @@ public class GameMain : MonoBehaviour {
 			showSkateboard.ShowIndext(Indext);
 		}
 		else{
-			bool isOk = PayGold(-pay_Skateborad[Indext]);
+			bool isOk = PayGold(-pay_Skateboard[Indext]);
 			if(isOk)
 			{
 				showSkateboard.ShowIndext(Indext);
@@ -388,7 +388,7 @@ public class GameMain : MonoBehaviour {
 		SetSelect_Skateboard(Indext);
 	}
 	//Panel
-	private void SetSelect_Palyer(int State)
+	private void SetSelect_Player(int State)
 	{
 		select_Player = State;
 		PlayerPrefs.SetInt("select_Player",select_Player);

@@ -20,10 +20,10 @@ public class HideSlaphForAndroid : MonoBehaviour{
 
 	void Start()
 	{
-		StartCoroutine (LoadSence ());
+		StartCoroutine (LoadScene ());
 	}
 
-	IEnumerator LoadSence()
+	IEnumerator LoadScene()
 	{
 		yield return 0;  //加载完一帧
 

@@ -3,14 +3,14 @@ using System.Collections;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// Each open uses up one chest from chestCount and picks a reward with weights from rewaedValue.
+/// Each open uses up one chest from chestCount and picks a reward with weights from rewardWeight.
 /// </summary>
 public class Panel_Chest : MonoBehaviour {
 
 	public GameMain gameMain;
 	// Number
 	//0-->5
-	private float[] rewaedValue = {3.1f,3.2f,1,4,20,65};
+	private float[] rewardWeight = {3.1f,3.2f,1,4,20,65};
 	public static int rewardNumber = 0;
 	//Data
 	public GameObject[] rewardList;
@@ -79,23 +79,23 @@ public class Panel_Chest : MonoBehaviour {
 		//Random
 		float n_Random = Random.Range(0f,100f);
 		float temp = 0;
-		int rewaedType = -1;
+		int rewardType = -1;
 		// Walks the cumulative weights. Example: a roll of 5.0 passes 3.1 and falls within 6.3,
 		// giving type 1. Rolls above the total of 96.3 leave the type at -1.
-		for (int i = 0; i < rewaedValue.Length; i++)
+		for (int i = 0; i < rewardWeight.Length; i++)
         {
-			temp += rewaedValue[i];
+			temp += rewardWeight[i];
             if(n_Random <= temp){
-				rewaedType = i;
+				rewardType = i;
 				break;
             }
         }
-		print("N_Random:" + rewaedType);
+		print("N_Random:" + rewardType);
 
 		int RewardIndext = -1;
 		int RewardValue = -1;
 
-        switch (rewaedType)
+        switch (rewardType)
         {
 			//Player
 			case 0:

@@ -359,7 +359,7 @@ public class PlayerControl : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		guiCamera.ShowDiePanel(StateTimes);
 	}
-	IEnumerator ChestTiem()
+	IEnumerator ChestTime()
 	{
 		yield return new WaitForSeconds(1);
 		guiCamera.ShowPanelChest(true);

@@ -9,8 +9,8 @@ using System;
 public class TimeManager : MonoBehaviour {
     public static TimeManager instance;
     private int dateTimeData;  private int isShowADButton;
-    string dateTimeDataPlayerPreabsKey = "DATETIMEDATA";
-    string isShowADButtonPlayerPrefabsKey = "ISSHOWADBUTTON";
+    string dateTimeDataPlayerPrefsKey = "DATETIMEDATA";
+    string isShowADButtonPlayerPrefsKey = "ISSHOWADBUTTON";
     void Awake()
     {
         instance = this;
@@ -39,13 +39,13 @@ public class TimeManager : MonoBehaviour {
     }
     void SaveDateTimeData()
     {
-        PlayerPrefs.SetInt(dateTimeDataPlayerPreabsKey, dateTimeData);
+        PlayerPrefs.SetInt(dateTimeDataPlayerPrefsKey, dateTimeData);
     }
     void LoadDateTimeData()
     {
-        if (PlayerPrefs.HasKey(dateTimeDataPlayerPreabsKey))
+        if (PlayerPrefs.HasKey(dateTimeDataPlayerPrefsKey))
         {
-            dateTimeData = PlayerPrefs.GetInt(dateTimeDataPlayerPreabsKey);
+            dateTimeData = PlayerPrefs.GetInt(dateTimeDataPlayerPrefsKey);
         }
         else
         {
@@ -55,9 +55,9 @@ public class TimeManager : MonoBehaviour {
     }
     void LoadADButtonIsShow()
     {
-        if (PlayerPrefs.HasKey(isShowADButtonPlayerPrefabsKey))
+        if (PlayerPrefs.HasKey(isShowADButtonPlayerPrefsKey))
         {
-            isShowADButton = PlayerPrefs.GetInt(isShowADButtonPlayerPrefabsKey);
+            isShowADButton = PlayerPrefs.GetInt(isShowADButtonPlayerPrefsKey);
         }
         else
         {
@@ -67,7 +67,7 @@ public class TimeManager : MonoBehaviour {
     }
     void SaveADButtonIsShow()
     {
-        PlayerPrefs.SetInt(isShowADButtonPlayerPrefabsKey, isShowADButton);
+        PlayerPrefs.SetInt(isShowADButtonPlayerPrefsKey, isShowADButton);
     }
     /// <summary>
     /// 设置AD按钮的显示与否

@@ -63,12 +63,12 @@ public class ZGameClass : MonoBehaviour {
     /// <summary>
     /// A missing key is written with its default so later reads find it.
     /// </summary>
-    public static string GetString(string Name, string Defaule) {
+    public static string GetString(string Name, string Default) {
         if (PlayerPrefs.HasKey(Name)) {
             return PlayerPrefs.GetString(Name);
         } else {
-            PlayerPrefs.SetString(Name, Defaule);
-            return Defaule;
+            PlayerPrefs.SetString(Name, Default);
+            return Default;
         }
     }
 
