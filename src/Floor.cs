@@ -27,8 +27,7 @@ public class Floor : MonoBehaviour {
     }
     public float GetLong()
     {
-        float x = (showPoint[1] - showPoint[0]).magnitude;
-        return x;
+        return (showPoint[1] - showPoint[0]).magnitude;
     }
     void OnDrawGizmos()
     {

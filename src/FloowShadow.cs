@@ -28,7 +28,6 @@ public class FloowShadow : MonoBehaviour {
     }
     void CheckScale()
     {
-        Vector3 dis = target.transform.position - startPoint;
     }
     void CheckMove()
     {

@@ -71,7 +71,7 @@ public class GUICamera : MonoBehaviour
         startAccele_Position = startAccelearteObject.transform.position;
         // Moved far off screen instead of disabled, and put back only for the short prompt in
         // StartShowAccelearteTime.
-        startAccelearteObject.transform.position = new Vector3(-50000, 0, 0); ;
+        startAccelearteObject.transform.position = new Vector3(-50000, 0, 0);
     }
    
     void Start()
@@ -285,7 +285,7 @@ public class GUICamera : MonoBehaviour
     {
         startAccelearteObject.transform.position = startAccele_Position;
         yield return new WaitForSeconds(3);
-        startAccelearteObject.transform.position = new Vector3(-50000, 0, 0); ;
+        startAccelearteObject.transform.position = new Vector3(-50000, 0, 0);
     }
     public void ButtonTaskClose()
     {
@@ -346,11 +346,11 @@ public class GUICamera : MonoBehaviour
         if (gameMain.score > gameMain.maxScore)
         {
             gameMain.SetMaxScore((int)gameMain.score);
-            NewRecord.gameObject.SetActive(true);
+            NewRecord.SetActive(true);
         }
         else
         {
-            NewRecord.gameObject.SetActive(false);
+            NewRecord.SetActive(false);
         }
         end_Score.text = string.Empty + (int)gameMain.score;
         end_Gold.text = string.Empty + gameMain.addGold;

@@ -8,10 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class HideSlaphForAndroid : MonoBehaviour{
 
-	public HideSlaphForAndroid()
-	{
-	}
-
 	void Awake()
 	{
 		// Kept alive across scene loads until OnFinish runs.

@@ -280,9 +280,7 @@ public class PlayerControl : MonoBehaviour {
 		Prop tempProp = hit.collider.GetComponent<Prop>();
 		if(tempProp != null)
 		{
-			PropType temp = tempProp.propType;
-
-			switch (temp)
+			switch (tempProp.propType)
 			{
 			case PropType.Car:
 				//distance Player

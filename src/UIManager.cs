@@ -89,14 +89,8 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void CheckGameEndTask() {
         isFromGame = true;
-        // The empty list is replaced at once by the result of CheckHaveTask, which is taken to
-        // hold the mission indices completed this run.
-        List<int> taskIndextList = new List<int>();
-        taskIndextList = checkTask.CheckHaveTask();
-        string taskString = string.Empty;
-        for (int i = 0; i < taskIndextList.Count; i++) {
-            taskString += taskIndextList[i] + ",";
-        }
+        // CheckHaveTask gives the mission indices completed this run.
+        List<int> taskIndextList = checkTask.CheckHaveTask();
         List<int> taskItemList = new List<int>();
         for (int i = 0; i < taskIndextList.Count; i++) {
             // A completed mission only counts if it is shown in one of the four slots; j collects

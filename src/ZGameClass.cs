@@ -28,7 +28,7 @@ public class ZGameClass : MonoBehaviour {
     /// <returns>变更后的数据</returns>
     public static string SetPlayer(int Indext, string Value) {
         // Called only to make sure shop_Player is loaded before SetString works on it.
-        string Temp = GetPlayer(0);
+        GetPlayer(0);
         shop_Player = SetString("shop_Player", shop_Player, Indext, Value);
         return shop_Player;
     }
@@ -55,7 +55,7 @@ public class ZGameClass : MonoBehaviour {
     /// <returns>变更后的数据</returns>
     public static string SetSkateboard(int Indext, string Value) {
         // Loads the cache first so SetString never runs on the empty initial string.
-        string Temp = GetSkateboard(0);
+        GetSkateboard(0);
         shop_Skateboard = SetString("shop_Skateboard", shop_Skateboard, Indext, Value);
         return shop_Skateboard;
     }

@@ -63,7 +63,7 @@ public class ZSound : MonoBehaviour {
         // background music.
         AudioSourceState.loop = IsLoop;
 
-        ZAudioClip AudioClipState = new ZAudioClip();
+        ZAudioClip AudioClipState;
 
         for (int i = 0; i < haveClip.Count; i++) {
             AudioClipState = haveClip[i];
@@ -120,9 +120,7 @@ public class ZSound : MonoBehaviour {
             }
         }
 
-        // The constructed AudioSource is thrown away; the clone from sourcePre is the one used.
-        AudioSource AddSource = new AudioSource();
-        AddSource           = Instantiate(sourcePre) as AudioSource;
+        AudioSource AddSource = Instantiate(sourcePre);
         AddSource.transform.parent  = sourcePre.transform.parent;
         AddSource.transform.position    = sourcePre.transform.position;
         AddSource.playOnAwake   = false;
